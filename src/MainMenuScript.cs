@@ -131,6 +131,7 @@ public class MainMenuScript : MonoBehaviour {
 			GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent;
 			GoogleIABManager.consumePurchaseSucceededEvent += consumePurchaseSucceededEvent;
 			GoogleIABManager.consumePurchaseFailedEvent += consumePurchaseFailedEvent;
+			GoogleIAB.queryInventory(new string[] { "unlock_remove_ads" });
 		}
 		
 		void  OnDisable (){

@@ -206,6 +206,7 @@ public class SelectionScript : MonoBehaviour {
 		GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent;
 		GoogleIABManager.consumePurchaseSucceededEvent += consumePurchaseSucceededEvent;
 		GoogleIABManager.consumePurchaseFailedEvent += consumePurchaseFailedEvent;
+		GoogleIAB.queryInventory(new string[] { "unlock_ducatti", "unlock_sportscar" });
 	}
 
 
