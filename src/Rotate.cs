@@ -4,11 +4,11 @@ using UnityEngine;
 /// This script rotate the vehicle.
 /// </summary>
 /// 
+[AddComponentMenu("Scripts/Quests/SpinningSymbol")]
 public class Rotate : MonoBehaviour {
 
 	float rotSpeed   ;
 
-	[AddComponentMenu("Scripts/Quests/SpinningSymbol")]
 	void  Start (){
 	}
 

@@ -144,6 +144,7 @@ namespace UnityEngine {
 		}
 	}
 
+	[AttributeUsage(AttributeTargets.Class)]
 	public class AddComponentMenu : Attribute {
 		public AddComponentMenu(string menuName) {
 		}
