@@ -14,7 +14,7 @@ public class SelectionScript : MonoBehaviour {
 	private GameObject progressDialog;
 	private	int counter = 1;
 	private bool islocked;
-	private bool isTrue;
+	private bool isLoading;
 	private GameObject playBtn;
 	private GameObject buyBtn;
 	// Use this for initialization
@@ -175,7 +175,7 @@ public class SelectionScript : MonoBehaviour {
 	public void PlayButtonUp(){
 		GameManager.Instance.selectedCar = counter;
 		progressDialog.SetActive(true);
-		isTrue = true;
+		isLoading = true;
 		Application.LoadLevel (2);
 	}
 	
