@@ -32,7 +32,7 @@ public class PlayerPrefsX {
 	/// Key name of PlayerPref entry.
 	/// </param>
 	public static bool GetBool(string name){
-		return PlayerPrefs.GetInt(name) == 1 ? true : false;
+		return PlayerPrefs.GetInt(name) == 1;
 	}
 
 

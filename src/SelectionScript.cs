@@ -241,7 +241,7 @@ public class SelectionScript : MonoBehaviour {
 			if(purchases[i].productId.Equals("unlock_ducatti")) {
 				unlockCar_1();
 			}
-			else if(purchases[i].productId.Equals(("unlock_sportscar"))) {
+			else if(purchases[i].productId.Equals("unlock_sportscar")) {
 				unlockCar_2();
 			}
 		}
@@ -258,7 +258,7 @@ public class SelectionScript : MonoBehaviour {
 		if(purchase.productId.Equals("unlock_ducatti")) {
 			unlockCar_1();
 		}
-		else if(purchase.productId.Equals(("unlock_sportscar"))) {
+		else if(purchase.productId.Equals("unlock_sportscar")) {
 			unlockCar_2();
 		}
 	}
